@@ -1,6 +1,5 @@
 namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
 {
-    using System;
     using System.Collections.Generic;
     using System.ServiceModel;
     using Entities;
@@ -8,32 +7,60 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
     using Wcf.Server;
     using Xunit;
 
-    /// <summary>Job 1: the host's lifecycle.</summary>
+    /// <summary>
+    /// Jobs 1 and 2: the host's lifecycle, and the host following the unit. A client registers
+    /// before each stop: Mono's host waits out its close timeout when stopped before it listens.
+    /// </summary>
     public class HostTests
     {
         [Fact]
-        public void StartOpensStopClosesAndStartAgainRebuildsAtNewAddress()
+        public void StartOpensStopClosesStartAgainRebuildsAndDisposeLetsGoOfTheUnit()
         {
             var unit = new IntrusionUnit(1);
             var server = new UnitSimulationServer(unit);
             var states = new List<CommunicationState>();
             server.StateChanged += (s, e) => states.Add(e.Value);
 
-            server.Start(new Uri("net.tcp://localhost:48101/UnitSimulation"));
-            Assert.Equal(CommunicationState.Opened, server.State);
-            Assert.Equal(new[] { CommunicationState.Opening, CommunicationState.Opened }, states.ToArray());
-
-            states.Clear();
-            server.Stop();
+            using (Client.Register(Client.Start(server)))
+            {
+                Assert.Equal(CommunicationState.Opened, server.State);
+                Assert.Equal(new[] { CommunicationState.Opening, CommunicationState.Opened }, states.ToArray());
+                states.Clear();
+                server.Stop();
+            }
             Assert.Equal(new[] { CommunicationState.Closed }, states.ToArray());
             Assert.Equal(CommunicationState.Closed, server.State);
 
-            server.Start(new Uri("net.tcp://localhost:48102/Other"));
-            Assert.Equal(CommunicationState.Opened, server.State);
-            server.Dispose();
+            using (Client.Register(Client.Start(server)))
+            {
+                server.Dispose();
+            }
             Assert.Equal(CommunicationState.Closed, server.State);
             unit.State = IntrusionUnitState.Started;
             Assert.Equal(CommunicationState.Closed, server.State);
+        }
+
+        [Fact]
+        public void HostClosesWhenTheUnitStopsAndReopensAtTheLastAddressWhenItStarts()
+        {
+            var unit = new IntrusionUnit(1);
+            var server = new UnitSimulationServer(unit);
+            var uri = Client.Start(server);
+            using (Client.Register(uri))
+            {
+                unit.State = IntrusionUnitState.Started;
+                using (Client.Register(uri))
+                {
+                    unit.State = IntrusionUnitState.Stopped;
+                    Assert.Equal(CommunicationState.Closed, server.State);
+                }
+                unit.State = IntrusionUnitState.Started;
+                Assert.Equal(CommunicationState.Opened, server.State);
+                using (Client.Register(uri))
+                {
+                    server.Dispose();
+                }
+            }
         }
     }
 }
