@@ -208,9 +208,9 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
             }
         }
         /// <summary>
-        /// The sender here is the added or deleted entity, not the unit. Unlike the other handlers,
-        /// callback failures here are not caught, so they reach whoever raised the event, and the
-        /// callback is not dropped.
+        /// The sender here is the added or deleted entity, not the unit. As in the other handlers, a
+        /// callback failure drops the callback, and the entity's events are still subscribed or
+        /// unsubscribed.
         /// </summary>
         void OnIntrusionUnitEntitiesChanged(object sender, EntitiesChangeEventArgs e)
         {
@@ -223,14 +223,14 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
                         // The client receives the new entity before its events are subscribed, so
                         // no state change for it can reach the client before the entity itself.
                         case EntityChangeType.Added:
-                            m_callback?.NewInputs(new InputDto[] { new InputDto(input) });
+                            try { m_callback?.NewInputs(new InputDto[] { new InputDto(input) }); } catch (Exception) { m_callback = null; }
                             this.SubscribeInput(input);
                             break;
                         // Unsubscribing first stops events for the entity from arriving after the
                         // client has been told to delete it.
                         case EntityChangeType.Deleted:
                             this.UnsubscribeInput(input);
-                            m_callback?.DeleteInput(input.UniqueId);
+                            try { m_callback?.DeleteInput(input.UniqueId); } catch (Exception) { m_callback = null; }
                             break;
                     }
                     break;
@@ -239,12 +239,12 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
                     switch (e.EntityChangeType)
                     {
                         case EntityChangeType.Added:
-                            m_callback?.NewAreas(new IntrusionAreaDto[] { new IntrusionAreaDto(area) });
+                            try { m_callback?.NewAreas(new IntrusionAreaDto[] { new IntrusionAreaDto(area) }); } catch (Exception) { m_callback = null; }
                             this.SubscribeArea(area);
                             break;
                         case EntityChangeType.Deleted:
                             this.UnsubscribeArea(area);
-                            m_callback?.DeleteArea(area.UniqueId);
+                            try { m_callback?.DeleteArea(area.UniqueId); } catch (Exception) { m_callback = null; }
                             break;
                     }
                     break;
@@ -253,12 +253,12 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
                     switch (e.EntityChangeType)
                     {
                         case EntityChangeType.Added:
-                            m_callback?.NewOutputs(new OutputDto[] { new OutputDto(output) });
+                            try { m_callback?.NewOutputs(new OutputDto[] { new OutputDto(output) }); } catch (Exception) { m_callback = null; }
                             this.SubscribeOutput(output);
                             break;
                         case EntityChangeType.Deleted:
                             this.UnsubscribeOutput(output);
-                            m_callback?.DeleteOutput(output.UniqueId);
+                            try { m_callback?.DeleteOutput(output.UniqueId); } catch (Exception) { m_callback = null; }
                             break;
                     }
                     break;

@@ -37,10 +37,16 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
                 // Under Mono a push sent before the host has seen the connection close still succeeds.
                 Thread.Sleep(500);
                 input.State = InputState.Active;
+                Client.Register(uri).Dispose();
+                Thread.Sleep(500);
+                var added = new Input(unit, 21);
+                unit.Add(added);
                 using (var next = Client.Register(uri))
                 {
                     input.State = InputState.Normal;
                     next.NextChange("InputStateChanged", 20, InputState.Active, InputState.Normal);
+                    added.State = InputState.Active;
+                    next.NextChange("InputStateChanged", 21, InputState.Normal, InputState.Active);
                     server.Dispose();
                 }
             }
