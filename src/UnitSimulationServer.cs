@@ -422,7 +422,8 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
         {
             if (m_callback != null)
             {
-                (m_callback as ICommunicationObject)?.Close();
+                try { (m_callback as ICommunicationObject)?.Close(); }
+                catch (Exception) { (m_callback as ICommunicationObject)?.Abort(); }
             }
             // OperationContext.Current is only set while a service operation is running, so this
             // must stay inside a client call.
