@@ -552,7 +552,8 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
         /// </summary>
         public void UnregisterClient()
         {
-            (m_callback as ICommunicationObject)?.Close();
+            try { (m_callback as ICommunicationObject)?.Close(); }
+            catch (Exception) { (m_callback as ICommunicationObject)?.Abort(); }
             m_callback = null;
         }
 
