@@ -9,9 +9,9 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
     /// </summary>
     internal static class ModelConverter
     {
-        public static InputStateChangedDto Convert(int source, UpdateEventArgs<Enums.InputState> e)
+        public static InputStateChangedDto Convert(int uniqueId, UpdateEventArgs<Enums.InputState> e)
         {
-            return new InputStateChangedDto(source, e.OldState, e.NewState, e.Timestamp);
+            return new InputStateChangedDto(uniqueId, e.OldState, e.NewState, e.Timestamp);
         }
 
         /// <summary>

@@ -515,12 +515,9 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
                 return Task.FromResult(true);
             }
         }
-        /// <summary>
-        /// The id named inputId is looked up among the outputs.
-        /// </summary>
-        public Task<bool> TriggerOutput(int inputId, OutputState outputState)
+        public Task<bool> TriggerOutput(int outputId, OutputState outputState)
         {
-            var output = this.SimulatedUnit.Outputs.ValueOrDefault(inputId);
+            var output = this.SimulatedUnit.Outputs.ValueOrDefault(outputId);
             if (output == null)
             {
                 return Task.FromResult(false);

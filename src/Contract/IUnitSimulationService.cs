@@ -34,7 +34,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Contract
         [OperationContract]
         Task<bool> TriggerIntrusionAlarm(int areaId);
         [OperationContract]
-        Task<bool> TriggerOutput(int inputId, OutputState outputState);
+        Task<bool> TriggerOutput(int outputId, OutputState outputState);
         [OperationContract]
         Task<bool> UnbypassInput(int inputId);
         [OperationContract]
