@@ -115,8 +115,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
             {
                 try
                 {
-                    var dto = ModelConverter.Convert((sender as IntrusionArea).UniqueId, e);
-                    m_callback.AreaAlarmStateChanged(dto);
+                    m_callback.AreaAlarmStateChanged(ModelConverter.Convert((sender as IntrusionArea).UniqueId, e));
                 }
                 catch (Exception) { m_callback = null; }
             }
@@ -178,8 +177,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
             {
                 try
                 {
-                    var dto = ModelConverter.Convert((sender as Input).UniqueId, e);
-                    m_callback.InputStateChanged(dto);
+                    m_callback.InputStateChanged(ModelConverter.Convert((sender as Input).UniqueId, e));
                 }
                 catch (Exception) { m_callback = null; }
             }
@@ -190,8 +188,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Wcf.Server
             {
                 try
                 {
-                    var dto = ModelConverter.Convert24Hr((sender as Input).UniqueId, e);
-                    m_callback.InputTwentyFourHourStateChanged(dto);
+                    m_callback.InputTwentyFourHourStateChanged(ModelConverter.Convert24Hr((sender as Input).UniqueId, e));
                 }
                 catch (Exception) { m_callback = null; }
             }
