@@ -11,7 +11,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
     using Wcf.Server;
     using Xunit;
 
-    /// <summary>Jobs 3 to 5: registration, state pushes, entities added and deleted.</summary>
+    /// <summary>Registration, state pushes, entities added and deleted.</summary>
     public class ClientTests
     {
         [Fact]

@@ -8,7 +8,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
     using Xunit;
 
     /// <summary>
-    /// Jobs 1 and 2: the host's lifecycle, and the host following the unit. A client registers
+    /// The host's lifecycle, and the host following the unit. A client registers
     /// before each stop: Mono's host waits out its close timeout when stopped before it listens.
     /// </summary>
     public class HostTests

@@ -11,7 +11,7 @@ namespace Lantedor.IntrusionDetection.UnitSimulation.Tests
     using Xunit;
 
     /// <summary>
-    /// Jobs 6 to 11: the service operations, called on the server object (see "Under Mono" in the
+    /// The service operations, called on the server object (see "Under Mono" in the
     /// README), on a unit with area 10, input 20 assigned to it, and output 30.
     /// </summary>
     public class ServiceTests : IDisposable
